@@ -3,6 +3,7 @@ using DorlaTor.Model;
 using DorlaTor.Model.Zalmenex;
 using DorlaTor.Model.Youtube;
 using DorlaTor.Model.WordPress;
+using Page = DorlaTor.Model.Zalmenex.Page;
 
 namespace DorlaTor
 {
@@ -55,7 +56,7 @@ namespace DorlaTor
         public void SetMenuItem(int id, MenuItem newMenuItem)
         {
             var mi = Menu.Items.Single(i => i.Id == id);
-            mi = newMenuItem;
+            Menu.Items[Menu.Items.IndexOf(mi)] = newMenuItem;
         }
 
         #endregion

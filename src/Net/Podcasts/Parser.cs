@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using DorlaTor.Model.Youtube;
 using DorlaTor.Util;
-using Android.OS;
-using Java.Util.Concurrent;
-using Java.Text;
 
 using Newtonsoft.Json; 
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.IO; 
-using Java.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using DorlaTor.Model.Youtube;

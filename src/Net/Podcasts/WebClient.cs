@@ -20,6 +20,7 @@ namespace DorlaTor.Net.Podcasts
         string validCookie;
         public static string videoPlaylistId = "YOUR_VIDEO_PLAYLIST_ID";
         public static string podcastPlaylistId = "YOUR_PODCAST_PLAYLIST_ID";
+        public static string domain = "https://www.googleapis.com/";
         private string apiKey = "YOUR_API_KEY";
         private static int TIMEOUT = 18000;
 
@@ -56,7 +57,7 @@ namespace DorlaTor.Net.Podcasts
         public MyResponse GetYoutubePlayList(string playListId, bool isAndroid)
         {
 
-              string url = "https://www.googleapis.com/youtube/v3/playlistItems?part=snippet&maxResults=50&playlistId=" + playListId + "&key=" + apiKey;
+              string url = domain + "youtube/v3/playlistItems?part=snippet&maxResults=50&playlistId=" + playListId + "&key=" + apiKey;
 
                     MyResponse response = new MyResponse();
 

@@ -81,7 +81,10 @@ namespace DorlaTor.Net.Wordpress
 
               using (var response = requestResGet.GetResponse() as HttpWebResponse)
               {
-                   
+                  Stream dataStream = response.GetResponseStream();
+                  StreamReader reader = new StreamReader(dataStream);
+                  string str = reader.ReadToEnd();
+                  r.Body = str;
               }
 
             }
@@ -450,6 +453,10 @@ namespace DorlaTor.Net.Wordpress
 
                 using (var response = requestResGet.GetResponse() as HttpWebResponse)
                 {
+                    Stream dataStream = response.GetResponseStream();
+                    StreamReader reader = new StreamReader(dataStream);
+                    string str = reader.ReadToEnd();
+                    r.Body = str;
                 }
 
 

@@ -9,6 +9,98 @@ namespace DorlaTor.Droid {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
+		public partial class Drawable {
+			
+			// aapt resource value: 0x7f020000
+			public const int contact = 2130837504;
+            
+			// aapt resource value: 0x7f020001
+			public const int contactus = 2130837505;
+            
+			// aapt resource value: 0x7f020002
+			public const int elearning_comply = 2130837506;
+            
+			// aapt resource value: 0x7f020003
+			public const int elearning_gifts_hospitalities_expenses = 2130837507;
+            
+			// aapt resource value: 0x7f020004
+			public const int elearning_jointpurchase = 2130837508;
+            
+			// aapt resource value: 0x7f020005
+			public const int elearning_privacyworld = 2130837509;
+            
+			// aapt resource value: 0x7f020006
+			public const int podcast_iconN = 2130837510;
+            
+			// aapt resource value: 0x7f020007
+			public const int speakup = 2130837511;
+            
+			// aapt resource value: 0x7f020008
+			public const int trade_association = 2130837512;
+            
+			// aapt resource value: 0x7f020009
+			public const int video_iconN = 2130837513;
+            
+			static Drawable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable() {
+			}
+		}
+		
+		public partial class Id {
+			
+			// aapt resource value: 0x7f090000
+			public const int contacts = 2131296256;
+            
+			// aapt resource value: 0x7f090001
+			public const int content = 2131296257;
+            
+			// aapt resource value: 0x7f090002
+			public const int content_frame = 2131296258;
+            
+			// aapt resource value: 0x7f090003
+			public const int contenttitle = 2131296259;
+            
+			// aapt resource value: 0x7f090004
+			public const int documents = 2131296260;
+            
+			// aapt resource value: 0x7f090005
+			public const int home = 2131296261;
+            
+			// aapt resource value: 0x7f090006
+			public const int image_view = 2131296262;
+            
+			// aapt resource value: 0x7f090007
+			public const int language = 2131296263;
+            
+			// aapt resource value: 0x7f090008
+			public const int learn = 2131296264;
+            
+			// aapt resource value: 0x7f090009
+			public const int list = 2131296265;
+            
+			// aapt resource value: 0x7f09000a
+			public const int podcasts = 2131296266;
+            
+			// aapt resource value: 0x7f09000b
+			public const int text = 2131296267;
+            
+			// aapt resource value: 0x7f09000c
+			public const int type = 2131296268;
+            
+			// aapt resource value: 0x7f09000d
+			public const int videos = 2131296269;
+            
+			static Id() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Id() {
+			}
+		}
+		
 		public partial class Layout {
 			
 			// aapt resource value: 0x7f0a0000
@@ -295,6 +387,30 @@ namespace DorlaTor.Droid {
             
 			// aapt resource value: 0x7f0a005e
 			public const int YoutubePodcastsItemGrid = 2131361886;
+            
+			// aapt resource value: 0x7f0a005f
+			public const int genericList = 2131361887;
+            
+			// aapt resource value: 0x7f0a0060
+			public const int pdf_layout = 2131361888;
+            
+			// aapt resource value: 0x7f0a0061
+			public const int under_construction = 2131361889;
+            
+			// aapt resource value: 0x7f0a0062
+			public const int youtubeRowDrawableLayoutNoPic = 2131361890;
+            
+			// aapt resource value: 0x7f0a0063
+			public const int youtubeRowDrawableLayoutPic = 2131361891;
+            
+			// aapt resource value: 0x7f0a0064
+			public const int youtubeRowHeaderLayout = 2131361892;
+            
+			// aapt resource value: 0x7f0a0065
+			public const int youtubeRowLayoutNoPic = 2131361893;
+            
+			// aapt resource value: 0x7f0a0066
+			public const int youtubeRowLayoutPic = 2131361894;
             
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -38,6 +38,17 @@ namespace DorlaTor.Tests
             WebClient.domain = address;
         }
 
+        /// <summary>
+        /// Points the client at a loopback port that nothing answers, as when the site is down.
+        /// </summary>
+        public static void PointAtNothing()
+        {
+            var down = new ContentServer(ContentServer.SampleContent, Path.GetTempPath());
+            down.Start();
+            down.Stop();
+            PointAt(down.Address);
+        }
+
         public string[] Reports()
         {
             return File.Exists(Server.LogFile) ? File.ReadAllLines(Server.LogFile) : new string[0];
@@ -193,10 +204,7 @@ namespace DorlaTor.Tests
         [Fact]
         public void WithTheSiteDownTheCatchingMethodsAnswerNull()
         {
-            var down = new ContentServer(ContentServer.SampleContent, Path.GetTempPath());
-            down.Start();
-            down.Stop();
-            Site.PointAt(down.Address);
+            Site.PointAtNothing();
             try
             {
                 Assert.Null(client.GetMenu());

@@ -58,9 +58,7 @@ namespace DorlaTor.Droid.Podcasts
                 // Results are cached on MyApp, so later openings reuse them without reloading.
                 if (MyApp.Instance.Videos == null)
                 {
-                    // In Podcasts mode this fills Videos with the podcast playlist, and that
-                    // cached list is then reused whatever mode opens next.
-                    var result = WebClient.GetInstance().GetYoutubePlayList(selectedMode == Mode.Videos ? WebClient.videoPlaylistId : WebClient.podcastPlaylistId, true);
+                    var result = WebClient.GetInstance().GetYoutubePlayList(WebClient.videoPlaylistId, true);
                     MyApp.Instance.Videos = (YoutubeItem)result.Result;
                     if (MyApp.Instance.Videos == null)
                     {

@@ -3,6 +3,7 @@ using Android.Views;
 using Android.Widget;
 using DorlaTor.Droid.Base;
 using DorlaTor.Model.WordPress;
+using Newtonsoft.Json;
 
 namespace DorlaTor.Droid.Fragments.Bpp
 {
@@ -22,8 +23,23 @@ namespace DorlaTor.Droid.Fragments.Bpp
             return frag;
         }
 
+        /// <summary>
+        /// The item goes with the saved state, so the screen is the same when it is made again.
+        /// </summary>
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            outState.PutString("menuItem", JsonConvert.SerializeObject(menuItem));
+            outState.PutString("showBack", showBack.ToString());
+            base.OnSaveInstanceState(outState);
+        }
+
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            if (savedInstanceState != null)
+            {
+                menuItem = JsonConvert.DeserializeObject<MenuItem>(savedInstanceState.GetString("menuItem"));
+                showBack = bool.Parse(savedInstanceState.GetString("showBack"));
+            }
             View view = inflater.Inflate(Resource.Layout.genericList, container, false);
             var listll = view.FindViewById<LinearLayout>(Resource.Id.list);
 

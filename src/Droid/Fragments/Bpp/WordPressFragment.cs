@@ -6,6 +6,7 @@ using Android.Views;
 using Android.Widget;
 using DorlaTor.Droid.Base;
 using DorlaTor.Model.WordPress;
+using Newtonsoft.Json;
 using DorlaTor.Net;
 using DorlaTor.Net.Wordpress;
 using FFImageLoading;
@@ -32,8 +33,23 @@ namespace DorlaTor.Droid.Fragments.Bpp
             return frag;
         }
 
+        /// <summary>
+        /// The item goes with the saved state, so the screen is the same when it is made again.
+        /// </summary>
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            outState.PutString("menuItem", JsonConvert.SerializeObject(menuItem));
+            outState.PutString("showBack", showBack.ToString());
+            base.OnSaveInstanceState(outState);
+        }
+
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            if (savedInstanceState != null)
+            {
+                menuItem = JsonConvert.DeserializeObject<MenuItem>(savedInstanceState.GetString("menuItem"));
+                showBack = bool.Parse(savedInstanceState.GetString("showBack"));
+            }
             View view = inflater.Inflate(Resource.Layout.WordPressFragment, container, false);
             image = view.FindViewById<ImageViewAsync>(Resource.Id.image_view);
             content = view.FindViewById<TextView>(Resource.Id.content);

@@ -38,7 +38,11 @@ namespace Stubs
         {
             if (FrameworkStrings.ContainsKey(id))
                 return FrameworkStrings[id];
-            string name = Name("String", id);
+            return String(Name("String", id));
+        }
+
+        internal string String(string name)
+        {
             return Read("values/strings.xml").Elements("string").First(e => (string)e.Attribute("name") == name).Value;
         }
 
@@ -66,7 +70,7 @@ namespace Stubs
                 view.Id = Id("Id", id.Substring(id.IndexOf('/') + 1));
             string text = (string)element.Attribute(AndroidNs + "text");
             if (text != null)
-                ((TextView)view).Text = text.StartsWith("@string/") ? String(Id("String", text.Substring(8))) : text;
+                ((TextView)view).Text = text.StartsWith("@string/") ? String(text.Substring(8)) : text;
             string src = (string)element.Attribute(AndroidNs + "src");
             if (src != null)
                 ((ImageView)view).Source = src;

@@ -6,6 +6,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -61,13 +62,15 @@ namespace Stubs
         }
 
         /// <summary>
-        /// Starts the activity on this thread, which becomes the UI thread.
+        /// Starts the activity on this thread, which becomes the UI thread; its title is its label.
         /// </summary>
         public static T Start<T>() where T : Activity, new()
         {
             uiThread = Thread.CurrentThread;
             var activity = new T();
             CurrentActivity = activity;
+            string label = typeof(T).GetCustomAttribute<ActivityAttribute>().Label;
+            activity.Title = label.StartsWith("@string/") ? AppPackage.Of(activity).String(label.Substring(8)) : label;
             activity.OnCreate(null);
             activity.OnResume();
             activity.FragmentManager.Resume();

@@ -74,6 +74,33 @@ namespace DorlaTor.Tests
         }
 
         [Fact]
+        public void AVersionBelowTheMandatoryOneKeepsAnUpdateDialogOpen()
+        {
+            string content = ClientLibraryTests.NewDataFolder();
+            foreach (string file in Directory.GetFiles(ContentServer.SampleContent, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(content, Path.GetRelativePath(ContentServer.SampleContent, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            File.WriteAllText(Path.Combine(content, "mobileapps", "version_check_android.txt"), "{\"mandatoryVersion\": 31, \"availableVersion\": 32}");
+            var server = new ContentServer(content, content);
+            server.Start();
+            Site.PointAt(server.Address);
+            try
+            {
+                Launch("en");
+                Device.Back();
+                Assert.Equal(new[] { "This version is no longer supported. Please update the app." }, Texts());
+            }
+            finally
+            {
+                server.Stop();
+                Site.PointAt(site.Server.Address);
+            }
+        }
+
+        [Fact]
         public void AnUnsupportedSystemLanguageIsAskedForBeforeTheMenuLoads()
         {
             MainActivity activity = Launch("ja");

@@ -1,45 +1,23 @@
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using DorlaTor.Droid.Base;
 using DorlaTor.Model.WordPress;
-using Newtonsoft.Json;
 
 namespace DorlaTor.Droid.Fragments.Bpp
 {
     /// <summary>
     /// A menu item's children as rows of title and description.
     /// </summary>
-    public class MenuItemsFragment : BaseFragment
+    public class MenuItemsFragment : MenuItemFragment
     {
-        private MenuItem menuItem;
-        private bool showBack;
-
         public static MenuItemsFragment NewInstance(MenuItem menuItem, bool showBack)
         {
-            var frag = new MenuItemsFragment();
-            frag.menuItem = menuItem;
-            frag.showBack = showBack;
-            return frag;
-        }
-
-        /// <summary>
-        /// The item goes with the saved state, so the screen is the same when it is made again.
-        /// </summary>
-        public override void OnSaveInstanceState(Bundle outState)
-        {
-            outState.PutString("menuItem", JsonConvert.SerializeObject(menuItem));
-            outState.PutString("showBack", showBack.ToString());
-            base.OnSaveInstanceState(outState);
+            return Create<MenuItemsFragment>(menuItem, showBack);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            if (savedInstanceState != null)
-            {
-                menuItem = JsonConvert.DeserializeObject<MenuItem>(savedInstanceState.GetString("menuItem"));
-                showBack = bool.Parse(savedInstanceState.GetString("showBack"));
-            }
+            RestoreState(savedInstanceState);
             View view = inflater.Inflate(Resource.Layout.genericList, container, false);
             var listll = view.FindViewById<LinearLayout>(Resource.Id.list);
 

@@ -4,9 +4,7 @@ using Android.OS;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
-using DorlaTor.Droid.Base;
 using DorlaTor.Model.WordPress;
-using Newtonsoft.Json;
 using DorlaTor.Net;
 using DorlaTor.Net.Wordpress;
 using FFImageLoading;
@@ -17,39 +15,20 @@ namespace DorlaTor.Droid.Fragments.Bpp
     /// <summary>
     /// A menu item's page: its featured image, its text and, where it has one, a button for its PDF.
     /// </summary>
-    public class WordPressFragment : BaseFragment
+    public class WordPressFragment : MenuItemFragment
     {
-        private MenuItem menuItem;
-        private bool showBack;
         private ImageViewAsync image;
         private TextView content;
         private LinearLayout listll;
 
         public static WordPressFragment NewInstance(MenuItem menuItem, bool showBack)
         {
-            var frag = new WordPressFragment();
-            frag.menuItem = menuItem;
-            frag.showBack = showBack;
-            return frag;
-        }
-
-        /// <summary>
-        /// The item goes with the saved state, so the screen is the same when it is made again.
-        /// </summary>
-        public override void OnSaveInstanceState(Bundle outState)
-        {
-            outState.PutString("menuItem", JsonConvert.SerializeObject(menuItem));
-            outState.PutString("showBack", showBack.ToString());
-            base.OnSaveInstanceState(outState);
+            return Create<WordPressFragment>(menuItem, showBack);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            if (savedInstanceState != null)
-            {
-                menuItem = JsonConvert.DeserializeObject<MenuItem>(savedInstanceState.GetString("menuItem"));
-                showBack = bool.Parse(savedInstanceState.GetString("showBack"));
-            }
+            RestoreState(savedInstanceState);
             View view = inflater.Inflate(Resource.Layout.WordPressFragment, container, false);
             image = view.FindViewById<ImageViewAsync>(Resource.Id.image_view);
             content = view.FindViewById<TextView>(Resource.Id.content);

@@ -124,14 +124,17 @@ namespace Stubs
 
             if (path.StartsWith("wp-json/wp/v2/posts") || path.StartsWith("wp-json/wp/v2/pages"))
             {
-                var items = Filter(Read(parts[3] + ".json").AsArray(), query["lang"]).Where(i =>
+                var all = Read(parts[3] + ".json").AsArray();
+                if (parts.Length > 4)
+                {
+                    var one = all.FirstOrDefault(i => i["id"].ToString() == parts[4]);
+                    return one == null ? null : one.ToJsonString();
+                }
+                var items = Filter(all, query["lang"]).Where(i =>
                     (query["slug"] == null || (string)i["slug"] == query["slug"])
                     && (query["search"] == null || Contains(i, "title", query["search"]) || Contains(i, "content", query["search"]))
                     && (query["categories"] == null || query["categories"].Split(',').Any(c => i["categories"].AsArray().Any(n => n.ToString() == c))));
-                if (parts.Length == 4)
-                    return new JsonArray(items.ToArray()).ToJsonString();
-                var one = items.FirstOrDefault(i => i["id"].ToString() == parts[4]);
-                return one == null ? null : one.ToJsonString();
+                return new JsonArray(items.ToArray()).ToJsonString();
             }
 
             if (path == "wp-json/wp/v2/categories" || path == "wp-json/wp/v2/users")

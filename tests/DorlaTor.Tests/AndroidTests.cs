@@ -128,6 +128,10 @@ namespace DorlaTor.Tests
             Assert.Equal("pl", new MyStorage().Get(MyStorage.Value.Language));
             Assert.Equal(4, MyApp.Instance.SelectedLanguage);
             Assert.Contains("A new version of the app is available.", Texts());
+            Tap("OK");
+            Tap("Code of Conduct");
+            Assert.StartsWith("1.1 Our values", Texts()[0]);
+            Assert.Contains("PDF", Texts());
         }
 
         [Fact]

@@ -34,15 +34,7 @@ namespace DorlaTor.Droid.Fragments.Bpp
             content = view.FindViewById<TextView>(Resource.Id.content);
             listll = view.FindViewById<LinearLayout>(Resource.Id.list);
 
-            // Search results carry their HTML; menu items load their page.
-            if (menuItem.Html != null)
-            {
-                ShowPage(new Page { Html = menuItem.Html });
-            }
-            else
-            {
-                LoadWithDialog();
-            }
+            LoadWithDialog();
             return view;
         }
 

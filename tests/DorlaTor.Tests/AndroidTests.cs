@@ -209,6 +209,13 @@ namespace DorlaTor.Tests
             Assert.EndsWith("vid-values.png (68 bytes, CropTransformation)", Device.Views(Screen()).OfType<ImageView>().First(i => i.Id == Resource.Id.image_view).Source);
             Tap("How to speak up");
             Assert.Equal("https://www.youtube.com/watch?v=vid-speakup", LastIntent());
+
+            MyApp.Instance.Videos = null;
+            Site.PointAtNothing();
+            Tap("Podcasts");
+            Site.PointAt(site.Server.Address);
+            Assert.Null(Device.OpenDialog);
+            Assert.Equal("Connection error. Check your internet connection and try again.", Device.Toasts.Last());
         }
 
         [Fact]
@@ -236,6 +243,9 @@ namespace DorlaTor.Tests
             var notification = Device.Notifications.Last().Value;
             Assert.Equal("DorlaTor", notification.Title);
             Assert.Equal("Welcome to Finland", notification.Text);
+            int shown = Device.Notifications.Count;
+            new MyFirebaseMessagingService().OnMessageReceived(new RemoteMessage("ethics", null));
+            Assert.Equal(shown, Device.Notifications.Count);
 
             var log = new StringWriter();
             TextWriter console = Console.Out;

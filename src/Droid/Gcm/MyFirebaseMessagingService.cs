@@ -11,11 +11,13 @@ namespace DorlaTor.Droid.Gcm
     {
         const string TAG = "MyFirebaseMsgService";
 
-        // Only the notification part of the message is used; GetNotification() returns null for
-        // data-only messages, which would throw on Body here.
+        // Only the notification part of the message is used; a data-only message has none and
+        // shows nothing.
         public override void OnMessageReceived(RemoteMessage message)
         {
             Log.Debug(TAG, "From: " + message.From);
+            if (message.GetNotification() == null)
+                return;
             Log.Debug(TAG, "Notification Message Body: " + message.GetNotification().Body);
 
             var notif = new Notif();

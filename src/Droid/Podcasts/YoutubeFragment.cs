@@ -30,13 +30,10 @@ namespace DorlaTor.Droid.Podcasts
         private LinearLayout listll;
         private bool showBackButton;
 
-        /// <summary>
-        /// Only the mode is saved; showBackButton is not, so it reverts to false after the fragment
-        /// is recreated.
-        /// </summary>
         public override void OnSaveInstanceState(Bundle outState)
         {
             outState.PutString("selectedMode", selectedMode.ToString());
+            outState.PutString("showBackButton", showBackButton.ToString());
             base.OnSaveInstanceState(outState);
         }
 
@@ -58,12 +55,17 @@ namespace DorlaTor.Droid.Podcasts
                 // Results are cached on MyApp, so later openings reuse them without reloading.
                 if (MyApp.Instance.Videos == null)
                 {
-                    var result = WebClient.GetInstance().GetYoutubePlayList(WebClient.videoPlaylistId, true);
-                    MyApp.Instance.Videos = (YoutubeItem)result.Result;
+                    try
+                    {
+                        var result = WebClient.GetInstance().GetYoutubePlayList(WebClient.videoPlaylistId, true);
+                        MyApp.Instance.Videos = (YoutubeItem)result.Result;
+                    }
+                    catch (System.Net.WebException)
+                    {
+                    }
                     if (MyApp.Instance.Videos == null)
                     {
-                        // On failure the progress dialog is left showing, because returning skips
-                        // HideProgress.
+                        LoadFailed();
                         return;
                     }
                 }
@@ -71,10 +73,17 @@ namespace DorlaTor.Droid.Podcasts
 
                 if (MyApp.Instance.Podcasts == null)
                 {
-                    var result = WebClient.GetInstance().GetYoutubePlayList(WebClient.podcastPlaylistId, true);
-                    MyApp.Instance.Podcasts = (YoutubeItem)result.Result;
+                    try
+                    {
+                        var result = WebClient.GetInstance().GetYoutubePlayList(WebClient.podcastPlaylistId, true);
+                        MyApp.Instance.Podcasts = (YoutubeItem)result.Result;
+                    }
+                    catch (System.Net.WebException)
+                    {
+                    }
                     if (MyApp.Instance.Podcasts == null)
                     {
+                        LoadFailed();
                         return;
                     }
 
@@ -91,6 +100,19 @@ namespace DorlaTor.Droid.Podcasts
                 Activity.RunOnUiThread(() => LoadViews());
 
             }).Start();
+        }
+
+        /// <summary>
+        /// A playlist did not load: the progress dialog goes and the connection error shows.
+        /// </summary>
+        private void LoadFailed()
+        {
+            if (Activity == null) return;
+            Activity.RunOnUiThread(() =>
+            {
+                HideProgress();
+                Toast.MakeText(Activity, Resource.String.connection_error, ToastLength.Long).Show();
+            });
         }
 
         private void LoadViews()
@@ -118,9 +140,10 @@ namespace DorlaTor.Droid.Podcasts
             if (savedInstanceState != null)
             {
                 String lastMode = savedInstanceState.GetString("selectedMode");
-                // Saved mode overrides the one given to NewInstance, so the mode survives
-                // recreation.
+                // Saved mode and back button override the ones given to NewInstance, so they
+                // survive recreation.
                 selectedMode = (YoutubeFragment.Mode)System.Enum.Parse(typeof(Mode), lastMode);
+                showBackButton = bool.Parse(savedInstanceState.GetString("showBackButton"));
             }
             if (Mode.Videos == selectedMode)
             {

@@ -93,6 +93,12 @@ namespace DorlaTor.Tests
             Assert.StartsWith("DalnoVel is committed to comply", menu[8].Description);
             Assert.Equal("", menu[9].Description);
             Assert.Equal("", menu[10].Description);
+
+            var bpp = new MenuItem { ObjectId = 559, Items = new List<MenuItem> { new MenuItem { Title = "Introduction" }, new MenuItem { Title = "Scope" } } };
+            var company = new MenuItem { ObjectId = 474, Items = new List<MenuItem> { new MenuItem { ObjectId = 31 }, new MenuItem { ObjectId = 800, Title = "Supplier Code of Conduct" } } };
+            List<MenuItem> order = DorlaTor.Net.WordPress.Parser.FixOrder(new List<MenuItem> { bpp, new MenuItem { ObjectId = 557 }, company });
+            Assert.Equal(new[] { 557, 559, 559, 800, 474 }, order.Take(5).Select(i => i.ObjectId));
+            Assert.Equal(new[] { 557, 559, 559, 559 }, DorlaTor.Net.WordPress.Parser.FixOrder(new List<MenuItem> { bpp, new MenuItem { ObjectId = 557 } }).Take(4).Select(i => i.ObjectId));
         }
 
         [Fact]

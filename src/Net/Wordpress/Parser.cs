@@ -160,14 +160,14 @@ namespace DorlaTor.Net.WordPress
         public static List<MenuItem> FixOrder(List<MenuItem> list)
         {
                
-            // Throws if no item has ObjectId 474 or 474 has no child 11711, and SingleOrDefault
-            // throws on duplicates.
+            // SingleOrDefault throws on duplicates.
             MenuItem strategy = list.SingleOrDefault(i => i.ObjectId == 474);
-            MenuItem sustainability = strategy.Items.SingleOrDefault(i => i.ObjectId == 11711);
+            MenuItem sustainability = strategy?.Items.SingleOrDefault(i => i.ObjectId == 11711);
 
             // Puts the child 11711 into the top level so the ordering pass below can find it by
-            // ObjectId.
-            list.Insert(2, sustainability);
+            // ObjectId; without it, its place is filled like any missing ObjectId.
+            if (sustainability != null)
+                list.Insert(2, sustainability);
             int[] partsOrder = {557,
                 11711,
                 474,

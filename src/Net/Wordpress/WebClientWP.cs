@@ -164,8 +164,10 @@ namespace DorlaTor.Net.Wordpress
                                     if (item2.Items == null && item2.ObjectType == MenuItem.Type.Category)
                                     {
                                         MyResponse res3 = GetCategory(item2.ObjectId);
-                                        MenuItem m2 = ((MenuItem)res3.Result);
-                                        item2.Items = m2.Items;
+                                        if(res3 != null){
+                                            MenuItem m2 = ((MenuItem)res3.Result);
+                                            item2.Items = m2.Items;
+                                        }
                                     }
                                 }
                             }
@@ -556,8 +558,7 @@ namespace DorlaTor.Net.Wordpress
         {
             MyResponse r = new MyResponse();
 
-            // The search text is appended as it is, without URL encoding.
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url + (isPosts ? "posts?search=" : "pages?search=") + text);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url + (isPosts ? "posts?search=" : "pages?search=") + Uri.EscapeDataString(text));
 
             request.KeepAlive = true;
             request.Timeout = TIMEOUT;

@@ -99,7 +99,7 @@ namespace DorlaTor
             }
 
 
-            System.Console.WriteLine("Check", "Your latitude and longitude doesn't match anywhere on earth.");
+            System.Console.WriteLine("Check: Your latitude and longitude doesn't match anywhere on earth.");
 
             // When nothing contains the point, a placeholder is returned instead of null. Its Id
             // ends with a period and its Name does not, and its Geometry is null.

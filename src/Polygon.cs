@@ -61,11 +61,12 @@ namespace DorlaTor
         public Polygon build()
         {
             validate();
+            List<Line> sides = new List<Line>(_sides);
             if (!_isClosed)
             {
-                _sides.Add(new Line(_vertexes[_vertexes.Count - 1], _vertexes[0]));
+                sides.Add(new Line(_vertexes[_vertexes.Count - 1], _vertexes[0]));
             }
-            Polygon polygon = new Polygon(_sides, _boundingBox);
+            Polygon polygon = new Polygon(sides, _boundingBox);
             return polygon;
         }
 
@@ -277,13 +278,20 @@ namespace DorlaTor
                 return false;
             }
 
-            // A crossing exactly at a shared vertex lies on both adjacent sides and is counted
-            // twice.
-            if (side.isInside(intersection) && ray.isInside(intersection))
+            // The side's ends must lie on either side of the ray's line, an end on the line
+            // counting as below it, so a vertex where the boundary crosses the ray counts once.
+            if (isAbove(ray, side.getStart()) != isAbove(ray, side.getEnd()) && ray.isInside(intersection))
             {
                 return true;
             }
             return false;
+        }
+
+        private bool isAbove(Line ray, Point point)
+        {
+            float dx = ray.getEnd().x - ray.getStart().x;
+            float dy = ray.getEnd().y - ray.getStart().y;
+            return dx * (point.y - ray.getStart().y) - dy * (point.x - ray.getStart().x) > 0;
         }
 
         private Line createRay(Point point)

@@ -34,7 +34,10 @@ namespace DorlaTor.Tests
             string triangle = "{\"polygon\":[{\"latitude\":20,\"longitude\":20},{\"latitude\":30,\"longitude\":20},{\"latitude\":20,\"longitude\":30}]}";
             string json = "{\"geocodelist\":["
                 + "{\"id\":\"FIN\",\"name\":\"Finland\",\"geometry\":{\"type\":\"MultiPolygon\",\"coordinates\":{\"polygonset\":[" + Square(0, 0, 10, 10) + "," + triangle + "]}}},"
-                + "{\"id\":\"SWE\",\"name\":\"Sweden\",\"geometry\":{\"type\":\"Polygon\",\"coordinates\":{\"polygonset\":[" + Square(40, 40, 50, 50) + "]}}}]}";
+                + "{\"id\":\"SWE\",\"name\":\"Sweden\",\"geometry\":{\"type\":\"Polygon\",\"coordinates\":{\"polygonset\":[" + Square(40, 40, 50, 50) + "]}}},"
+                + "{\"id\":\"NOR\",\"name\":\"Norway\",\"geometry\":{\"type\":\"Polygon\",\"coordinates\":{\"polygonset\":[{\"polygon\":["
+                + "{\"latitude\":100,\"longitude\":100},{\"latitude\":200,\"longitude\":100},{\"latitude\":200,\"longitude\":200},{\"latitude\":100,\"longitude\":200},"
+                + "{\"latitude\":108,\"longitude\":112},{\"latitude\":109,\"longitude\":110},{\"latitude\":110,\"longitude\":108}]}]}}}]}";
             GeocodeList list = Parser.ParseGeocodeList(json);
 
             Assert.Equal("Finland", list.getCountryName(5, 5));
@@ -44,6 +47,8 @@ namespace DorlaTor.Tests
             Assert.Equal("No match found.", list.getCountryId(35, 35));
             // inside the triangle's bounding box, beyond its long side
             Assert.Equal("No match found.", list.getCountryId(29, 29));
+            // the ray to this point passes through the vertex (109, 110), where the boundary crosses it
+            Assert.Equal("NOR", list.getCountryId(149, 150));
         }
 
         [Fact]

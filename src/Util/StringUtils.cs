@@ -134,7 +134,7 @@ namespace DorlaTor.Util
 
         }
 
-        public static string StripeHtml(string value)
+        public static string StripHtml(string value)
         {
 
             // Tags and &nbsp; are removed before trimming. Then any run of two or more whitespace

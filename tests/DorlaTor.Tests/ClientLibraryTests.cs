@@ -126,7 +126,7 @@ namespace DorlaTor.Tests
             Assert.Equal("", StringUtils.CutToIncludeEnd("</ul>", "abc"));
             Assert.Equal("mid", StringUtils.GetStringFromTo("<b>", "</b>", "a<b>mid</b>c<b>x</b>"));
             Assert.Equal("", StringUtils.GetStringFromTo("<b>", "</b>", "a<b>\nmid</b>"));
-            Assert.Equal("a b", StringUtils.StripeHtml("<p>a</p>\n\n b&nbsp;"));
+            Assert.Equal("a b", StringUtils.StripHtml("<p>a</p>\n\n b&nbsp;"));
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace DorlaTor.Droid.Adapter
             this.items = items;
         }
 
-        public void SetlectItem(int position)
+        public void SelectItem(int position)
         {
             selected = position;
             NotifyDataSetChanged();

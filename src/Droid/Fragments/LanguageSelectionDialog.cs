@@ -34,7 +34,7 @@ namespace DorlaTor.Droid.Fragments
             // Uses the app-wide selection for the check mark, while the adapter is told the
             // selectedLanguage argument; these can differ.
             builder.SetSingleChoiceItems(Language.languagesNames, MyApp.Instance.SelectedLanguage, (senderAlert, args) => { Console.WriteLine("selected"); });
-            languageAdapter.SetlectItem(selectedLanguage);
+            languageAdapter.SelectItem(selectedLanguage);
             // SetAdapter is called after SetSingleChoiceItems, so the dialog lists the adapter's
             // items.
             builder.SetAdapter(languageAdapter, ListClicked);
@@ -62,11 +62,11 @@ namespace DorlaTor.Droid.Fragments
         {
             // Only remembers the choice; nothing is applied until OK.
             _selectedLanguage = e.Which;
-            languageAdapter.SetlectItem(_selectedLanguage);
+            languageAdapter.SelectItem(_selectedLanguage);
 
             if (sender is LanguageAdapter)
             {
-                ((LanguageAdapter)sender).SetlectItem(_selectedLanguage);
+                ((LanguageAdapter)sender).SelectItem(_selectedLanguage);
             }
         }
 

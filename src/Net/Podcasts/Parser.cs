@@ -14,10 +14,10 @@ namespace DorlaTor.Net.Podcasts
         /// Wraps the playlist entries of a YouTube playlistItems response in one parent item's
         /// Items.
         /// </summary>
-        public static YoutubeItem ParseYotubePlayList(JObject json) {
+        public static YoutubeItem ParseYoutubePlayList(JObject json) {
 
            YoutubeItem music =  new YoutubeItem();
-           List<YoutubeItem> items = ParseYotubePlayList((JArray)json["items"]);
+           List<YoutubeItem> items = ParseYoutubePlayList((JArray)json["items"]);
             music.Items = items;
             return music;
         }
@@ -27,7 +27,7 @@ namespace DorlaTor.Net.Podcasts
         /// Each entry must have "snippet.title"; resourceId, description, publishedAt and
         /// thumbnails are optional.
         /// </summary>
-        public static List<YoutubeItem> ParseYotubePlayList(JArray jItemsArr)
+        public static List<YoutubeItem> ParseYoutubePlayList(JArray jItemsArr)
         {
             List<YoutubeItem> items = new List<YoutubeItem>();
             for (int i = 0; i < jItemsArr.Count; i++)

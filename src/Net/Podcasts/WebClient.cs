@@ -98,7 +98,7 @@ namespace DorlaTor.Net.Podcasts
                         JObject obj = JObject.Parse(body);
                         Console.WriteLine("body " + body);
 
-                        YoutubeItem item = Parser.ParseYotubePlayList(obj);
+                        YoutubeItem item = Parser.ParseYoutubePlayList(obj);
                         Console.WriteLine("item.Items.Count " + item.Items.Count.ToString());
 
                         response.Result = item;

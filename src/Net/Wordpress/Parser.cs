@@ -418,7 +418,7 @@ namespace DorlaTor.Net.WordPress
             {
                 Match match = matches[i];
                 MenuItem item = new MenuItem();
-                item.Title = StringUtils.StripeHtml(match.Groups[1].Value);
+                item.Title = StringUtils.StripHtml(match.Groups[1].Value);
 
                 // Cuts from the first occurrence of the heading text, so an earlier identical text
                 // in the body shifts the start.

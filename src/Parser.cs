@@ -75,8 +75,8 @@ namespace DorlaTor
 
                 for(int j = 0; (j < polygonSetList.Count); j++)
                 {
-                    PolygonSet PolygonSet = polygonSetList[j];
-                    List<LocationPoint> polygonList = PolygonSet.PolygonList;
+                    PolygonSet polygonSet = polygonSetList[j];
+                    List<LocationPoint> polygonList = polygonSet.PolygonList;
 
                     // A fresh builder per polygon set keeps its sides and bounding box apart from
                     // other sets. build throws when a set has fewer than 3 points, and that ends
@@ -284,8 +284,8 @@ namespace DorlaTor
 
             List<CountryMessage> countryMessages = new List<CountryMessage>();
 
-            JObject arraylang = (JObject)json["en"];
-            JArray arrCountries = (JArray)arraylang["countries"];
+            JObject jLanguage = (JObject)json["en"];
+            JArray arrCountries = (JArray)jLanguage["countries"];
             for (int i = 0; i < arrCountries.Count; i++)
             {
                 JObject jObjCountry = (JObject)arrCountries[i];

@@ -18,17 +18,17 @@ namespace DorlaTor.Droid.Fragments
     /// </summary>
     public class LanguageSelectionDialog
     {
-        Action<int> _dateSelectedHandler;
+        Action<int> _languageSelectedHandler;
         private LanguageAdapter languageAdapter;
         int _selectedLanguage;
 
-        public void PopUpLanguageSelectionDialog(Activity activity, bool isCancelable, Action<int> dateSelectedHandler, int selectedLanguage)
+        public void PopUpLanguageSelectionDialog(Activity activity, bool isCancelable, Action<int> languageSelectedHandler, int selectedLanguage)
         {
-            _dateSelectedHandler = dateSelectedHandler;
+            _languageSelectedHandler = languageSelectedHandler;
             _selectedLanguage = selectedLanguage;
-            List<String> trainingNames = new List<string>(Language.languagesNames);
+            List<String> languageNames = new List<string>(Language.languagesNames);
 
-            languageAdapter = new LanguageAdapter(activity, trainingNames);
+            languageAdapter = new LanguageAdapter(activity, languageNames);
 
             var builder = new Android.Support.V7.App.AlertDialog.Builder(activity);
             // Uses the app-wide selection for the check mark, while the adapter is told the
@@ -41,7 +41,7 @@ namespace DorlaTor.Droid.Fragments
 
             builder.SetPositiveButton(Android.Resource.String.Ok, (senderAlert, args) =>
             {
-                _dateSelectedHandler(_selectedLanguage);
+                _languageSelectedHandler(_selectedLanguage);
             });
 
             if (isCancelable)

@@ -185,20 +185,20 @@ namespace DorlaTor.Droid.Podcasts
             {
                 view = Activity.LayoutInflater.Inflate(Resource.Layout.youtubeRowLayoutNoPic, null, false);
             }
-            ImageViewAsync imgEncodedPath = view.FindViewById<ImageViewAsync>(Resource.Id.image_view);
+            ImageViewAsync image = view.FindViewById<ImageViewAsync>(Resource.Id.image_view);
             // Rows without an image link keep the layout's default image.
             if (item.ImageLink != null)
-                ImageService.Instance.LoadUrl(item.ImageLink).Transform(new CropTransformation()).Into(imgEncodedPath);
+                ImageService.Instance.LoadUrl(item.ImageLink).Transform(new CropTransformation()).Into(image);
 
 
-            ImageView video = view.FindViewById<ImageView>(Resource.Id.type);
+            ImageView typeIcon = view.FindViewById<ImageView>(Resource.Id.type);
             if (item.IsPodcast)
             {
-                video.SetImageResource(Resource.Drawable.podcast_iconN);
+                typeIcon.SetImageResource(Resource.Drawable.podcast_iconN);
             }
             else
             {
-                video.SetImageResource(Resource.Drawable.video_iconN);
+                typeIcon.SetImageResource(Resource.Drawable.video_iconN);
             }
 
             TextView title = view.FindViewById<TextView>(Resource.Id.contenttitle);

@@ -16,10 +16,10 @@ namespace DorlaTor.Net.Podcasts
         /// </summary>
         public static YoutubeItem ParseYoutubePlayList(JObject json) {
 
-           YoutubeItem music =  new YoutubeItem();
+           YoutubeItem playlist =  new YoutubeItem();
            List<YoutubeItem> items = ParseYoutubePlayList((JArray)json["items"]);
-            music.Items = items;
-            return music;
+            playlist.Items = items;
+            return playlist;
         }
 
 

@@ -241,16 +241,16 @@ namespace DorlaTor.Net.WordPress
             if (jPage["better_featured_image"].HasValues)
             {
                 JToken token = jPage["better_featured_image"];
-                JObject jStuff = (JObject)jPage["better_featured_image"];
-                page.ImageLink = jStuff["source_url"].ToString();
+                JObject jImage = (JObject)jPage["better_featured_image"];
+                page.ImageLink = jImage["source_url"].ToString();
             }
 
             // special pdf link
-            string pdfanchpre = "printfriendly pf-alignright\"><a href=\"";
+            string pdfAnchorPrefix = "printfriendly pf-alignright\"><a href=\"";
             // The PDF link is the href text after the marker, up to the next quote.
-            if (page.Html.Contains(pdfanchpre))
+            if (page.Html.Contains(pdfAnchorPrefix))
             {
-                page.PdfLink = StringUtils.CutFrom(pdfanchpre, page.Html);
+                page.PdfLink = StringUtils.CutFrom(pdfAnchorPrefix, page.Html);
                 page.PdfLink = StringUtils.CutTo("\"", page.PdfLink);
             }
 

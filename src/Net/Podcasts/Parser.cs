@@ -53,8 +53,6 @@ namespace DorlaTor.Net.Podcasts
                 }
                     
                 if (snippetObj["publishedAt"] != null) {
-                    
-                    JToken jt = snippetObj["publishedAt"];
                     // publishedAt is parsed with the current culture's DateTime.Parse rules.
                     item.Uploaded = DateTime.Parse(snippetObj["publishedAt"].ToString());
                 }

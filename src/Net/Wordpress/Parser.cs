@@ -240,7 +240,6 @@ namespace DorlaTor.Net.WordPress
             // featured image from better featured image plugin
             if (jPage["better_featured_image"].HasValues)
             {
-                JToken token = jPage["better_featured_image"];
                 JObject jImage = (JObject)jPage["better_featured_image"];
                 page.ImageLink = jImage["source_url"].ToString();
             }
@@ -263,7 +262,6 @@ namespace DorlaTor.Net.WordPress
             }
 
 
-            page.Html = page.Html;
             return page;
         }
 
@@ -355,7 +353,6 @@ namespace DorlaTor.Net.WordPress
         private static List<MenuItem> ParseUlLiItems2(string xml)
         {
             List<MenuItem> list = new List<MenuItem>();
-            XmlDocument doc = new XmlDocument();
             return list;
         }
 

@@ -71,7 +71,7 @@ namespace DorlaTor.Droid.Util
 
                 // API 24 added a ranked list of user locales; the first one the app supports wins,
                 // so a second preference can be picked when the first is unsupported.
-                if ((int)Android.OS.Build.VERSION.SdkInt >= 24)
+                if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.N)
                 {
                     Android.OS.LocaleList langs = context.Resources.Configuration.Locales;
                     for (int i = 0; i < langs.Size(); i++)

@@ -55,14 +55,7 @@ namespace DorlaTor.Droid.Podcasts
                 // Results are cached on MyApp, so later openings reuse them without reloading.
                 if (MyApp.Instance.Videos == null)
                 {
-                    try
-                    {
-                        var result = WebClient.GetInstance().GetYoutubePlayList(WebClient.videoPlaylistId, true);
-                        MyApp.Instance.Videos = (YoutubeItem)result.Result;
-                    }
-                    catch (System.Net.WebException)
-                    {
-                    }
+                    MyApp.Instance.Videos = LoadPlayList(WebClient.videoPlaylistId);
                     if (MyApp.Instance.Videos == null)
                     {
                         LoadFailed();
@@ -73,14 +66,7 @@ namespace DorlaTor.Droid.Podcasts
 
                 if (MyApp.Instance.Podcasts == null)
                 {
-                    try
-                    {
-                        var result = WebClient.GetInstance().GetYoutubePlayList(WebClient.podcastPlaylistId, true);
-                        MyApp.Instance.Podcasts = (YoutubeItem)result.Result;
-                    }
-                    catch (System.Net.WebException)
-                    {
-                    }
+                    MyApp.Instance.Podcasts = LoadPlayList(WebClient.podcastPlaylistId);
                     if (MyApp.Instance.Podcasts == null)
                     {
                         LoadFailed();
@@ -100,6 +86,22 @@ namespace DorlaTor.Droid.Podcasts
                 Activity.RunOnUiThread(() => LoadViews());
 
             }).Start();
+        }
+
+        /// <summary>
+        /// The playlist, or null when the request fails.
+        /// </summary>
+        private static YoutubeItem LoadPlayList(string playListId)
+        {
+            try
+            {
+                var result = WebClient.GetInstance().GetYoutubePlayList(playListId, true);
+                return (YoutubeItem)result.Result;
+            }
+            catch (System.Net.WebException)
+            {
+                return null;
+            }
         }
 
         /// <summary>
